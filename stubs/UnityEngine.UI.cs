@@ -1,0 +1,4 @@
+// Stand-in for Unity's UI.
+namespace UnityEngine.UI;
+
+public class Image : MonoBehaviour { public Sprite sprite; }
