@@ -51,19 +51,19 @@ namespace JalriRia
                 // flags.
                 type.GetProperty("gameObject", bindingAttr).SetValue(player, gameObject, null);
                 type.GetProperty("transform", bindingAttr).SetValue(player, gameObject.transform, null);
-                GameObject gameObject2 = new GameObject("Camera Target");
-                gameObject2.transform.SetParent(player.transform, false);
-                type.GetProperty("cameraTarget", bindingAttr).SetValue(player, gameObject2.transform, null);
-                GameObject gameObject3 = new GameObject("Build Target");
+                GameObject cameraTarget = new GameObject("Camera Target");
+                cameraTarget.transform.SetParent(player.transform, false);
+                type.GetProperty("cameraTarget", bindingAttr).SetValue(player, cameraTarget.transform, null);
+                GameObject buildTarget = new GameObject("Build Target");
                 // The build target has no parent, so it stays in place when the player object
                 // moves.
-                gameObject3.transform.SetParent(null, false);
+                buildTarget.transform.SetParent(null, false);
                 player.uRotation = Quaternion.identity;
                 type.GetProperty("mecha", bindingAttr).SetValue(player, new Mecha(), null);
                 // Init receives the player before controller, animator and the other components
                 // are assigned, so it cannot rely on them.
                 player.mecha.Init(player);
-                type.GetProperty("buildTarget", bindingAttr).SetValue(player, gameObject3.transform, null);
+                type.GetProperty("buildTarget", bindingAttr).SetValue(player, buildTarget.transform, null);
                 type.GetProperty("controller", bindingAttr).SetValue(player, gameObject.GetComponent<PlayerController>(), null);
                 type.GetProperty("animator", bindingAttr).SetValue(player, gameObject.GetComponent<PlayerAnimator>(), null);
                 player.animator.player = player;
