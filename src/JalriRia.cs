@@ -41,7 +41,7 @@ namespace JalriRia
                 // Unload(false) frees the bundle but keeps loaded assets, so the prefab stays
                 // usable for Instantiate below.
                 assetBundle.Unload(false);
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(original);
+                GameObject gameObject = UnityEngine.Object.Instantiate(original);
                 gameObject.name = original.name;
                 Player player = new Player();
                 BindingFlags bindingAttr = BindingFlags.Instance | BindingFlags.Public;
